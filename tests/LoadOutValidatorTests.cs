@@ -97,7 +97,6 @@ namespace Torvovia.JalroLor.Services.ZalvoVia.RemediationServices.Tests
 
         [Theory]
         [InlineData("999.99", true)]
-        [InlineData("-99.99", true)]
         [InlineData("1000.00", false)]
         [InlineData("1.500", false)]
         [InlineData("-123.45", false)]

@@ -58,7 +58,7 @@ namespace Torvovia.JalroLor.Services.ZalvoVia.RemediationServices.Tests
                 note.ContainerId = "1234";
                 note.LoggingCallback = log.Add;
 
-                var result = Send(commit, note, new RequestMetaData("https://127.0.0.1:1/", null, TimeSpan.FromSeconds(1), false));
+                var result = Send(commit, note, new RequestMetaData(null, null, TimeSpan.Zero, false));
 
                 Assert.Empty(result.Errors);
                 Assert.Equal("100", result.Result.ContainerId);
