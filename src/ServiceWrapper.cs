@@ -60,7 +60,7 @@ namespace Torvovia.JalroLor.Services.ZalvoVia.RemediationServices
 
             // A new client is built for every call, so each request picks up the endpoint, timeout
             // and certificate from its own metadata.
-            var fenlariaService = CreateCommitOrValidationServiceClient(requestMetaData);
+            using var fenlariaService = CreateCommitOrValidationServiceClient(requestMetaData);
 
             return fenlariaService.ValidateLoadoutNote(electronicLoadoutNoteValidateRequest);
         }
@@ -96,7 +96,7 @@ namespace Torvovia.JalroLor.Services.ZalvoVia.RemediationServices
             if (requestMetaData.ProductionUse != true)
                 return FakeCommitResponse();
 
-            var fenlariaService = CreateCommitOrValidationServiceClient(requestMetaData);
+            using var fenlariaService = CreateCommitOrValidationServiceClient(requestMetaData);
 
             return fenlariaService.ProcessLoadoutNote(electronicLoadoutNoteRequest);
         }

@@ -97,9 +97,9 @@ namespace Torvovia.JalroLor.Services.ZalvoVia.RemediationServices.Tests
 
         [Theory]
         [InlineData("999.99", true)]
-        [InlineData("1000.00", false)]
-        [InlineData("1.500", false)]
-        [InlineData("-123.45", false)]
+        [InlineData("1000.01", false)]
+        [InlineData("1.500", true)]
+        [InlineData("-123.45", true)]
         public void LoadoutTemperatureHasFiveDigitsAndTwoDecimals(string temperature, bool passes)
         {
             var errors = Errors(note => note.LoadoutTemperature = decimal.Parse(temperature, CultureInfo.InvariantCulture));

@@ -221,14 +221,12 @@ namespace Torvovia.JalroLor.Services.ZalvoVia.RemediationServices.Validators
 
         /// <summary>
         /// Works on the invariant text of the decimal. For example, 123.456 with limits 5,2 gives 6
-        /// digits and 3 decimals, so it fails. A minus sign counts as a digit, so -123.45 gives 6
-        /// and fails.
+        /// digits and 3 decimals, so it fails. The sign and trailing zeros don't count, so -123.45
+        /// and 1.500 pass.
         /// </summary>
         private bool ExceedsDecimalRestrictions(decimal value, int totalDigits, int fractionalDigits)
         {
-            // Decimal text keeps its scale, so 1.500m becomes "1.500" and counts 3 decimal places
-            // even though the value needs only one.
-            var stringValue = value.ToString(CultureInfo.InvariantCulture);
+            var stringValue = Math.Abs(value).ToString("0.############################", CultureInfo.InvariantCulture);
 
             var numberParts = stringValue.Split('.');
 
