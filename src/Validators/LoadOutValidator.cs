@@ -41,136 +41,136 @@ namespace Torvovia.JalroLor.Services.ZalvoVia.RemediationServices.Validators
 
             if (RequiredFieldIsMissingOrExceedsLength(loadoutSubmitRequest.LoadoutNumber, 10))
             {
-                errors.Add("Loadout Number is required and cannot be more than 10 characters");
+                errors.Add(LoadOutValidatorMessages.LoadOutNumberError);
             }
 
             if (RequiredFieldIsMissingOrExceedsLength(loadoutSubmitRequest.DeliveryNumber, 8))
             {
                 // Only the bare delivery number is allowed here. The mapper appends SupplierCode
                 // to form DeliveryRef.
-                errors.Add("Delivery Number is required and cannot be more than 8 characters (do not append Supplier code as this will be done within this service to create a Delivery Reference)");
+                errors.Add(LoadOutValidatorMessages.DeliveryNumberError);
             }
 
             if (RequiredFieldIsMissingOrExceedsLength(loadoutSubmitRequest.LoadPort, 5))
             {
-                errors.Add("Load Port is required and cannot be more than 5 characters");
+                errors.Add(LoadOutValidatorMessages.LoadPortError);
             }
 
             if (OptionalFieldExceedsLength(loadoutSubmitRequest.PlaceOfReceipt, 5))
             {
-                errors.Add("Place of Receipt cannot be more than 5 characters");
+                errors.Add(LoadOutValidatorMessages.PlaceOfReceiptError);
             }
 
             if (OptionalFieldExceedsLength(loadoutSubmitRequest.ExportPort, 5))
             {
-                errors.Add("Export Port cannot be more than 5 characters");
+                errors.Add(LoadOutValidatorMessages.PortExportError);
             }
 
             if (OptionalFieldExceedsLength(loadoutSubmitRequest.LoadoutProtocol, 1))
             {
-                errors.Add("Protocol cannot be more than 1 character");
+                errors.Add(LoadOutValidatorMessages.ProtocolError);
             }
 
             if (RequiredFieldIsMissingOrExceedsLength(loadoutSubmitRequest.ShipmentNumber, 10))
             {
-                errors.Add("Shipment Number is required and cannot be more be no more than 10 characters");
+                errors.Add(LoadOutValidatorMessages.ShipmentNumberError);
             }
 
             if (RequiredFieldIsMissingOrExceedsLength(loadoutSubmitRequest.DestinationPort, 5))
             {
-                errors.Add("Destination Port is required and cannot be more than 5 characters");
+                errors.Add(LoadOutValidatorMessages.DestinationPortError);
             }
 
             // Up to 4 characters passes here, but the mapper replaces any ContainerId longer than
             // 3 with "100".
             if (RequiredFieldIsMissingOrExceedsLength(loadoutSubmitRequest.ContainerId, 4))
             {
-                errors.Add("Container Id is required and cannot be more than 4 characters");
+                errors.Add(LoadOutValidatorMessages.ContainerIdError);
             }
 
             if (OptionalFieldExceedsLength(loadoutSubmitRequest.ContainerNumber, 20))
             {
-                errors.Add("Container Number is required and cannot be more than 20 characters");
+                errors.Add(LoadOutValidatorMessages.ContainerNumberError);
             }
 
             if (RequiredFieldIsMissingOrExceedsLength(loadoutSubmitRequest.TotalLoadoutQuantity, 2))
             {
-                errors.Add("Load Total Quantity is required and cannot be more more than 2 characters");
+                errors.Add(LoadOutValidatorMessages.LoadTotalQuantityError);
             }
 
             if (OptionalFieldExceedsLength(loadoutSubmitRequest.TotalContainerQuantity, 2))
             {
-                errors.Add("Container Total Quantity cannot be more than 2 characters");
+                errors.Add(LoadOutValidatorMessages.ContainerTotalQuantityError);
             }
 
             if (OptionalFieldExceedsLength(loadoutSubmitRequest.TemporarySeal, 20))
             {
-                errors.Add("Temporary Seal cannot be more than 20 characters");
+                errors.Add(LoadOutValidatorMessages.TemporarySealError);
             }
 
             if (OptionalFieldExceedsLength(loadoutSubmitRequest.PermanentSeal, 20))
             {
-                errors.Add("Permanent Seal cannot be more than 20 characters");
+                errors.Add(LoadOutValidatorMessages.PermanentSealError);
             }
 
             // A shared container does not need the first temperature recorder.
             if (!loadoutSubmitRequest.SharedContainer && RequiredFieldIsMissingOrExceedsLength(loadoutSubmitRequest.TemperatureRecorderNumber, 20))
             {
-                errors.Add("Temperature Recorder Number is required and cannot be more than 20 characters");
+                errors.Add(LoadOutValidatorMessages.TemperatureRecorderNumberError);
             }
 
             // Only ZgsEu requests must have a second recorder number.
             if (loadoutSubmitRequest.ZgsEu && RequiredFieldIsMissingOrExceedsLength(loadoutSubmitRequest.TemperatureRecorderNumber2, 20))
             {
-                errors.Add("Temperature Recorder Number2 cannot be more than 20 characters");
+                errors.Add(LoadOutValidatorMessages.TemperatureRecorderNumber2Error);
             }
 
             if (loadoutSubmitRequest.ZgsEu && OptionalFieldExceedsLength(loadoutSubmitRequest.TemperatureRecorderNumber3, 20))
             {
-                errors.Add("Temperature Recorder Number3 cannot be more than 20 characters");
+                errors.Add(LoadOutValidatorMessages.TemperatureRecorderNumber3Error);
             }
 
             // Tare weight is checked only for ZgsEu requests. For others, any value is mapped as
             // is.
             if (loadoutSubmitRequest.ZgsEu && ExceedsDecimalRestrictions(loadoutSubmitRequest.ContainerTareWeight, 10, 2))
             {
-                errors.Add("Tare Weight must be a decimal with a maximum of 10 total digits and 2 decimal digits");
+                errors.Add(LoadOutValidatorMessages.TareWeightError);
             }
 
             // The value 0 passes this check, and so does an unset temperature.
             if (ExceedsDecimalRestrictions(loadoutSubmitRequest.LoadoutTemperature, 5, 2))
             {
-                errors.Add("Lo Temp must be a decimal with a maximum of 5 total digits and 2 decimal digits");
+                errors.Add(LoadOutValidatorMessages.LoTempError);
             }
 
             if (OptionalFieldExceedsLength(loadoutSubmitRequest.ContainerSize, 2))
             {
-                errors.Add("Container Size cannot be more than 2 characters");
+                errors.Add(LoadOutValidatorMessages.ContainerSizeError);
             }
 
             if (OptionalFieldExceedsLength(loadoutSubmitRequest.ContainerType, 3))
             {
-                errors.Add("Container Type cannot be more than 3 characters");
+                errors.Add(LoadOutValidatorMessages.ContainerTypeError);
             }
 
             // Truck Id is required only when the request is not ZgsEu.
             if (!loadoutSubmitRequest.ZgsEu && RequiredFieldIsMissingOrExceedsLength(loadoutSubmitRequest.TruckId, 10))
             {
-                errors.Add("Truck Id is required cannot be more than 10 characters");
+                errors.Add(LoadOutValidatorMessages.TruckIdError);
             }
 
             // A new RequestBase already holds 24 null entries, so this error only appears when
             // Batches is replaced with null or an empty array.
             if (loadoutSubmitRequest.Batches == null || loadoutSubmitRequest.Batches.Length == 0)
             {
-                errors.Add("At least one batch is required");
+                errors.Add(LoadOutValidatorMessages.BatchRequiredError);
             }
             else
             {
                 // The limit is 24 entries, which is the size of the default array.
                 if (ExceedsLength(loadoutSubmitRequest.Batches, 24))
                 {
-                    errors.Add("Maximum number of batches exceeded. The maximum is 24");
+                    errors.Add(LoadOutValidatorMessages.BatchSizeError);
                 }
 
                 foreach (var batch in loadoutSubmitRequest.Batches)
@@ -179,21 +179,21 @@ namespace Torvovia.JalroLor.Services.ZalvoVia.RemediationServices.Validators
                     // or blank number.
                     if (OptionalFieldExceedsLength(batch, 10))
                     {
-                        errors.Add($"Batch {batch} cannot be more than 10 characters");
+                        errors.Add(string.Format(LoadOutValidatorMessages.BatchError, batch));
                     }
                 }
             }
 
             if (OptionalFieldExceedsLength(loadoutSubmitRequest.RevisionNumber, 2))
             {
-                errors.Add("Version Number cannot be more than 2 characters");
+                errors.Add(LoadOutValidatorMessages.VersionNumberError);
             }
 
             // The flag may only be empty or exactly "X", in upper case. "XX" fails the length
             // check and "x" fails the match.
             if (OptionalFieldExceedsLength(loadoutSubmitRequest.DeletionFlag, 1) || DoesNotMatchAllowedCharacter(loadoutSubmitRequest.DeletionFlag, "X"))
             {
-                errors.Add("Deletion Flag must only be set to a single character - X");
+                errors.Add(LoadOutValidatorMessages.DeletionFlagError);
             }
 
             return errors;
