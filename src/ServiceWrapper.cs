@@ -136,13 +136,11 @@ namespace Torvovia.JalroLor.Services.ZalvoVia.RemediationServices
         /// </summary>
         private static System.ServiceModel.WSHttpBinding CreateCertificateBasedWsHttpBinding(System.TimeSpan sendTimeout)
         {
-            var wsHttpBinding = new System.ServiceModel.WSHttpBinding
+            return new System.ServiceModel.WSHttpBinding
             {
                 Security = { Mode = System.ServiceModel.SecurityMode.Transport, Transport = { ClientCredentialType = System.ServiceModel.HttpClientCredentialType.Certificate } },
                 SendTimeout = sendTimeout
             };
-
-            return wsHttpBinding;
         }
     }
 }

@@ -62,7 +62,7 @@ namespace Torvovia.JalroLor.Services.ZalvoVia.RemediationServices.Models
         /// </summary>
         private static ZelnHdS PopulateLoadoutHeader(ElectronicLoadoutNoteRequest electronicLoadoutNoteRequest)
         {
-            var output = new ZelnHdS
+            return new ZelnHdS
             {
                 CarrierName = electronicLoadoutNoteRequest.CarrierName ?? string.Empty,
                 ContainerId = electronicLoadoutNoteRequest.ContainerId ?? string.Empty,
@@ -90,8 +90,6 @@ namespace Torvovia.JalroLor.Services.ZalvoVia.RemediationServices.Models
                 VersionNo = electronicLoadoutNoteRequest.RevisionNumber ?? string.Empty,
                 Wharf = string.Empty
             };
-
-            return output;
         }
 
         /// <summary>
