@@ -53,7 +53,7 @@ namespace Torvovia.JalroLor.Services.ZalvoVia.RemediationServices
         /// Only a ProductionUse of true reaches the network. Any other setting returns an empty
         /// successful reply without contacting the service.
         /// </summary>
-        private ZelnRfcValidateLoadoutNoteResponse SendValidateRequest(ZelnRfcValidateLoadoutNote electronicLoadoutNoteValidateRequest, RequestMetaData requestMetaData)
+        private ZelnRfcValidateLoadoutNoteResponse SendValidateRequest(ZelnRfcValidateLoadoutNote mappedMessage, RequestMetaData requestMetaData)
         {
             if (requestMetaData.ProductionUse != true)
                 return FakeValidateResponse();
@@ -62,7 +62,7 @@ namespace Torvovia.JalroLor.Services.ZalvoVia.RemediationServices
             // and certificate from its own metadata.
             using var fenlariaService = CreateCommitOrValidationServiceClient(requestMetaData);
 
-            return fenlariaService.ValidateLoadoutNote(electronicLoadoutNoteValidateRequest);
+            return fenlariaService.ValidateLoadoutNote(mappedMessage);
         }
 
         /// <summary>
@@ -91,14 +91,14 @@ namespace Torvovia.JalroLor.Services.ZalvoVia.RemediationServices
             }
         }
 
-        private ZelnRfcProcessLoadoutNoteResponse SendCommitRequest(ZelnRfcProcessLoadoutNote electronicLoadoutNoteRequest, RequestMetaData requestMetaData)
+        private ZelnRfcProcessLoadoutNoteResponse SendCommitRequest(ZelnRfcProcessLoadoutNote mappedMessage, RequestMetaData requestMetaData)
         {
             if (requestMetaData.ProductionUse != true)
                 return FakeCommitResponse();
 
             using var fenlariaService = CreateCommitOrValidationServiceClient(requestMetaData);
 
-            return fenlariaService.ProcessLoadoutNote(electronicLoadoutNoteRequest);
+            return fenlariaService.ProcessLoadoutNote(mappedMessage);
         }
         
         /// <summary>

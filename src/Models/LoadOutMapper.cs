@@ -21,7 +21,7 @@ namespace Torvovia.JalroLor.Services.ZalvoVia.RemediationServices.Models
 
             // This runs first and changes the caller's request, so the header and the returned
             // Result both carry the new ContainerId.
-            EnforceThreeDigitContainerNumber(electronicLoadoutNoteRequest);
+            EnforceThreeDigitContainerId(electronicLoadoutNoteRequest);
 
             var output = new ZelnRfcProcessLoadoutNote
             {
@@ -43,7 +43,7 @@ namespace Torvovia.JalroLor.Services.ZalvoVia.RemediationServices.Models
                 throw new ArgumentNullException(nameof(electronicLoadoutNoteValidateRequest));
             }
 
-            EnforceThreeDigitContainerNumber(electronicLoadoutNoteValidateRequest);
+            EnforceThreeDigitContainerId(electronicLoadoutNoteValidateRequest);
 
             var output = new ZelnRfcValidateLoadoutNote
             {
@@ -96,7 +96,7 @@ namespace Torvovia.JalroLor.Services.ZalvoVia.RemediationServices.Models
         /// Any ContainerId longer than 3 characters is replaced with "100", and shorter values are
         /// kept. For example, "1234" becomes "100" and "12" stays "12".
         /// </summary>
-        private static void EnforceThreeDigitContainerNumber(RequestBase loadoutSubmitRequest)
+        private static void EnforceThreeDigitContainerId(RequestBase loadoutSubmitRequest)
         {
             if (!string.IsNullOrEmpty(loadoutSubmitRequest.ContainerId) && loadoutSubmitRequest.ContainerId.Length > 3)
             {
